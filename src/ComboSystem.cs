@@ -748,7 +748,7 @@ public class ComboSystem : MonoBehaviour
 
                 if (tmp_Original_Axis_Vertical > 0)
                 {
-                    if (tmp_Original_Axis_Vertical > valorDir)
+                    if (tmp_Original_Axis_Vertical >= valorDir)
                     {
                         nuevaDir = JoystickDirection.Up;
                         valorDir = tmp_Original_Axis_Vertical;
@@ -756,7 +756,7 @@ public class ComboSystem : MonoBehaviour
                 }
                 else
                 {
-                    if (Mathf.Abs(tmp_Original_Axis_Vertical) > valorDir)
+                    if (Mathf.Abs(tmp_Original_Axis_Vertical) >= valorDir)
                     {
                         nuevaDir = JoystickDirection.Down;
                         valorDir = Mathf.Abs(tmp_Original_Axis_Vertical);

@@ -34,17 +34,15 @@ public class GUI_Button : MonoBehaviour
                     // Uses the legacy GUITexture component, which has to be on this object.
                     if (guiTexture.HitTest(touch.position))
                     {
-                        // Broadcast methods take one argument, so SetButtonDown, SetButton and
-                        // SetButtonUp with a humano flag cannot receive this; any receiver needs a
-                        // one-string overload such as the _Humano methods.
-                        listener.BroadcastMessage("SetButtonUp", buttonName, SendMessageOptions.DontRequireReceiver);
+                        // A touch is a person's, so it goes to the one-string _Humano methods.
+                        listener.BroadcastMessage("SetButtonUp_Humano", buttonName, SendMessageOptions.DontRequireReceiver);
                     }
                 }
                 if (touch.phase == TouchPhase.Began)
                 {
                     if (guiTexture.HitTest(touch.position))
                     {
-                        listener.BroadcastMessage("SetButtonDown", buttonName, SendMessageOptions.DontRequireReceiver);
+                        listener.BroadcastMessage("SetButtonDown_Humano", buttonName, SendMessageOptions.DontRequireReceiver);
                         isTouched = true;
                     }
                 }
@@ -56,11 +54,11 @@ public class GUI_Button : MonoBehaviour
                         // a hold in later frames.
                         if (isDown)
                         {
-                            listener.BroadcastMessage("SetButton", buttonName, SendMessageOptions.DontRequireReceiver);
+                            listener.BroadcastMessage("SetButton_Humano", buttonName, SendMessageOptions.DontRequireReceiver);
                         }
                         else
                         {
-                            listener.BroadcastMessage("SetButtonDown", buttonName, SendMessageOptions.DontRequireReceiver);
+                            listener.BroadcastMessage("SetButtonDown_Humano", buttonName, SendMessageOptions.DontRequireReceiver);
                         }
                         isTouched = true;
                     }
