@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Control_Player_IA : MonoBehaviour {
+	public bool humano;
+}

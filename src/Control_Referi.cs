@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Control_Referi : MonoBehaviour {
+	public GameObject JuegoPrincipal;
+	public GameObject controlesMovil;
+	public ControlCamaraPelea camara_Pelea;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Player_IA : MonoBehaviour {
+	public Control_Player player_controller;
+}
