@@ -55,17 +55,17 @@ public abstract class PruebaEscena : IDisposable {
 		Assert.Equal(estado, app.estadoActual);
 	}
 
-	protected void AlMenu(){
+	protected void AlMenu(int idioma = 1){
 		Ir(MainApp.EstadosPosibles._03_SeleccionIdioma);
-		Enviar("setIdioma", 1);
+		Enviar("setIdioma", idioma);
 		Ir(MainApp.EstadosPosibles._04_MenuPrincipal);
 	}
 
 	/// <summary>
 	/// From start-up through the menu button, the fighter chosen, and the comic, to the fight.
 	/// </summary>
-	protected void IrAPelea(string botonMenu, int peleador){
-		AlMenu();
+	protected void IrAPelea(string botonMenu, int peleador, int idioma = 1){
+		AlMenu(idioma);
 		Enviar(botonMenu);
 		Ir(MainApp.EstadosPosibles._11_SeleccionJugador);
 		app.ElegirJugadorParaHistoria(Roster[peleador], peleador);

@@ -109,7 +109,8 @@ public class PruebasFlujo : PruebaEscena {
 
 	[Fact]
 	public void UnaDerrotaEnLaHistoriaTraeAlMismoRival(){
-		IrAPelea("SetBtnSelection_Historia", 1);
+		IrAPelea("SetBtnSelection_Historia", 1, 2);
+		Assert.Same(app.audiosPresentacionPelea_IN[0], app.scene_JuegoPrincipal.GetComponent<JuegoPrincipalController>().comentarioPresentacion);
 		GameObject escena = app.scene_JuegoPrincipal;
 		int rival = app.control_Player2.GetComponent<Control_Player>().indicePeleador;
 		Enviar("ResultadoRound", 2);
@@ -152,6 +153,7 @@ public class PruebasFlujo : PruebaEscena {
 	public void ElVersusLocalDaAlJugador2EntradaHumanaSinIA(){
 		IrAPelea("SetBtnSelection_JuegoVS_Local", 0);
 		Assert.True(app.comboSystemPlayer2.GetComponent<Player_IA>() == null);
+		Assert.Same(app.audiosPresentacionPelea_ES[7], app.scene_JuegoPrincipal.GetComponent<JuegoPrincipalController>().comentarioPresentacion);
 		Registro registro = app.comboSystemPlayer2.AddComponent<Registro>();
 		Input.PulsarBoton("A_2", true);
 		Cuadros(1);
