@@ -117,7 +117,7 @@ public class ComboSystem : MonoBehaviour
         // readable for that frame.
         if ((recibeInputsHumanos) || (recibeInputsIA))
         {
-            if (buttonUpEvent)
+            if (!buttonUpEvent)
             {
                 for (int i = 0; i < botonEstado.Length; i++)
                 {

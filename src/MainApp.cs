@@ -581,6 +581,7 @@ public class MainApp : MonoBehaviour {
 					if(scene_Banner_Pelea)
 					{
 						Destroy(scene_Banner_Pelea);
+						scene_Banner_Pelea = null;
 					}
 					if(scene_Banner_Pelea ==null){
 						loaderControl[0].BroadcastMessage("StartLoading",SendMessageOptions.DontRequireReceiver);
@@ -1114,6 +1115,16 @@ public class MainApp : MonoBehaviour {
 		btn_JuegoVS_Local = false;
 		btn_JuegoVS_Online = true;
 		btn_NumVictorias = false;
+	}
+	public void SetBtnSelection_NumVictorias(){
+		btn_Creditos = false;
+		btn_MenuPersonalizacion = false;
+		btn_MenuTienda = false;
+		btn_Historia = false;
+		btn_Supervivencia = false;
+		btn_JuegoVS_Local = false;
+		btn_JuegoVS_Online = false;
+		btn_NumVictorias = true;
 	}
 
 	public void SetStop_Creditos(){

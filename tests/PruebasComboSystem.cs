@@ -23,6 +23,8 @@ public class PruebasComboSystem : PruebaEscena {
 		Input.PulsarBoton("A", false);
 		Cuadros(1);
 		Assert.True(combo1.GetButtonUp("A"));
+		Cuadros(1);
+		Assert.False(combo1.GetButtonUp("A"));
 		Assert.Equal(new[] { "OnButtonDown A", "OnButton A", "OnButtonUp A" }, registro1.mensajes);
 
 		registro1.mensajes.Clear();
@@ -95,6 +97,10 @@ public class PruebasComboSystem : PruebaEscena {
 		Input.FijarToques(new Touch { phase = TouchPhase.Ended, position = centro });
 		Cuadros(1);
 		Assert.Same(botonA.buttonUp, botonA.guiTexture.texture);
+		ComboSystem combo = app.comboSystemPlayer1.GetComponent<ComboSystem>();
+		Assert.True(combo.GetButtonUp("A"));
+		Cuadros(1);
+		Assert.False(combo.GetButtonUp("A"));
 		Assert.Equal(new[] { "OnButtonDown A", "OnButton A", "OnButtonUp A" }, registro.mensajes);
 	}
 

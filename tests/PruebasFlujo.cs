@@ -46,6 +46,20 @@ public class PruebasFlujo : PruebaEscena {
 	}
 
 	[Fact]
+	public void ElBotonDeVictoriasMuestraSuEscenaSinElMenuYSigueALosCreditos(){
+		AlMenu();
+		Enviar("SetBtnSelection_NumVictorias");
+		Ir(Estado._18_NumVictorias);
+		Assert.True(app.scene_NumVictorias.activeInHierarchy);
+		Assert.False(app.scene_MenuPrincipal.activeSelf);
+		Enviar("SetStop_Victorias");
+		Ir(Estado._05_Creditos);
+		Enviar("SetStop_Creditos");
+		Ir(Estado._04_MenuPrincipal);
+		Assert.True(app.scene_MenuPrincipal.activeSelf);
+	}
+
+	[Fact]
 	public void LaHistoriaArmaCadaPeleaYTerminaEnElComicFinalYLosCreditos(){
 		IrAPelea("SetBtnSelection_Historia", 0);
 		JuegoPrincipalController juego = app.scene_JuegoPrincipal.GetComponent<JuegoPrincipalController>();
@@ -94,6 +108,8 @@ public class PruebasFlujo : PruebaEscena {
 			Assert.Same(app.audiosPresentacionPelea_ES[presentaciones[victoria]], juego.comentarioPresentacion);
 			Assert.Equal(juego.comentarioPresentacion.length, app.cameraPeleaController.GetComponent<ControlCamaraPelea>().duracionIntro);
 			Assert.Same(app.audioManager.audiosPeleadores[jugador2.indicePeleador - 1], app.audioManager.GetComponent<AudioSource>().clip);
+			Assert.True(app.scene_Banner_Pelea != null);
+			Assert.Equal(new[] { app.scene_Banner_Pelea }, GameObject.FindGameObjectsWithTag("Banners"));
 		}
 		rivales.Sort();
 		Assert.Equal(new[] { 2, 3, 4 }, rivales);
