@@ -504,9 +504,7 @@ public class ComboSystem : MonoBehaviour
         }
         if (recibeInputsHumanos)
         {
-            // CeilToInt rounds toward positive infinity, so any small positive raw value becomes 1
-            // while negative values between -1 and 0 become 0.
-            valor = Mathf.CeilToInt(Input.GetAxisRaw(axisName));
+            valor = Mathf.RoundToInt(Input.GetAxisRaw(axisName));
         }
         return valor + touch1 + ia1;
     }

@@ -1175,13 +1175,11 @@ public class MainApp : MonoBehaviour {
 				lisPeleadores.Add (i);//lleno la lista con los elementos no tomados
 				
 				// Each newly added index sits at the last position and is swapped with a random
-				// earlier slot. The int overload of Random.Range excludes its maximum, so the pick
-				// lies in [0, cuantosMeQuedan). On the first add cuantosMeQuedan is 0, Range(0,0)
-				// returns 0, and the element swaps with itself.
+				// slot, itself included: the int overload of Random.Range excludes its maximum.
 				int cuantosMeQuedan = lisPeleadores.Count-1;//el tamaño actual de la lista
 				//reitero que el numero de elementos de la lista varia por cada elemento elejido
 				
-				int mezclar = Random.Range(0,cuantosMeQuedan);//tomo el valor aleatorio de la lista actual
+				int mezclar = Random.Range(0,cuantosMeQuedan+1);//tomo el valor aleatorio de la lista actual
 				//para ser mezclado luego
 				
 				int temp = lisPeleadores[cuantosMeQuedan];//mezcla de valores en la lista

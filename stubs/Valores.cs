@@ -49,8 +49,8 @@ namespace UnityEngine {
 		public static float Abs(float f){
 			return System.Math.Abs(f);
 		}
-		public static int CeilToInt(float f){
-			return (int)System.Math.Ceiling(f);
+		public static int RoundToInt(float f){
+			return (int)System.Math.Round(f);
 		}
 		/// <summary>
 		/// Where value lies between a and b, clamped to 0..1.

@@ -116,5 +116,8 @@ public class PruebasComboSystem : PruebaEscena {
 		Cuadros(1);
 		Assert.Equal(8, combo1.GetJoystickDirection());
 		Assert.Equal(5, combo2.GetJoystickDirection());
+		Assert.Equal(-1f, combo1.GetAxisRaw("Horizontal"));
+		Input.FijarEje("Horizontal", 0.3f);
+		Assert.Equal(0f, combo1.GetAxisRaw("Horizontal"));
 	}
 }
