@@ -379,41 +379,17 @@ public class ComboSystem : MonoBehaviour
 			buttonUpEvent = true;
         }								
     }
-    /// <summary>
-    /// Only the vertical value is returned; the horizontal value is read as well but not used.
-    /// </summary>
     public float GetAxisVertical()
     {
-        float touchHorizontal = 0;
-        float touchVertical = GetAxisNotNormalized(axisVertical);
-        touchHorizontal = GetAxisNotNormalized(axisHorizontal);
-        float valor = touchVertical;
-        return valor;
+        return GetAxisNotNormalized(axisVertical);
     }
     public float GetAxisHorizontal()
     {
-        float touchHorizontal = 0;
-        float touchVertical = GetAxisNotNormalized(axisHorizontal);
-        touchHorizontal = GetAxisNotNormalized(axisVertical);
-        float valor = touchVertical;
-        return valor;
+        return GetAxisNotNormalized(axisHorizontal);
     }
     public float GetAxis(string axisName)
     {
-        string eje2 = string.Empty;
-        float touch2 = 0;
-        if (axisName == axisHorizontal)
-        {
-            eje2 = axisVertical;
-        }
-        if (axisName == axisVertical)
-        {
-            eje2 = axisHorizontal;
-        }
-        float touch1 = GetAxisNotNormalized(axisName);
-        touch2 = GetAxisNotNormalized(eje2);
-        float valor = touch1;
-        return valor;
+        return GetAxisNotNormalized(axisName);
     }
 	
     /// <summary>
@@ -459,20 +435,7 @@ public class ComboSystem : MonoBehaviour
 
     public float GetAxisRaw(string axisName)
     {
-        float valor = 0;
-        string eje2 = string.Empty;
-        float ua;
-        if (axisName == axisHorizontal)
-        {
-            eje2 = axisVertical;
-        }
-        if (axisName == axisVertical)
-        {
-            eje2 = axisHorizontal;
-        }
-        float touch = GetAxisRawNotNormalized(axisName);
-        ua = GetAxisRawNotNormalized(eje2);
-        return touch;
+        return GetAxisRawNotNormalized(axisName);
     }
 
     public float GetAxisRawNotNormalized(string axisName)
