@@ -247,14 +247,14 @@ public class ComboSystem : MonoBehaviour
         float tmpDuracion = duracion;
         for (int i = 0; i < joystickDirectionHistory_Lenght; i++)
         {
-            JoystickDirection tmp3 = joysticDirectionHistory[i];
-            float tmp4 = joystickDirectionHistory_Duration[i];
+            JoystickDirection dirAnterior = joysticDirectionHistory[i];
+            float duracionAnterior = joystickDirectionHistory_Duration[i];
 
             joysticDirectionHistory[i] = tmpDir;
             joystickDirectionHistory_Duration[i] = tmpDuracion;
 
-            tmpDir = tmp3;
-            tmpDuracion = tmp4;
+            tmpDir = dirAnterior;
+            tmpDuracion = duracionAnterior;
 
         }
     }
@@ -653,7 +653,7 @@ public class ComboSystem : MonoBehaviour
         joystickDirectionIntensity = 0f;
         // A strict greater-than keeps the first of equal maxima, and when every rule is 0 the
         // previous direction is kept.
-        for (int i=0;i<9;i++)
+        for (int i=0;i<valoresReglasDifusas.Length;i++)
         {
             if (valoresReglasDifusas[i] > joystickDirectionIntensity)
             {
