@@ -1215,23 +1215,23 @@ public class MainApp : MonoBehaviour {
 	}
 
 	//************************Survival***********************
-	public int GetCaidas(int unint){
+	public int GetCaidas(int caidasPorDefecto){
 		if(modoJuego == 2)
 		{
 			return caidasP1Survival;
 		}
 		else
 		{
-			return unint;
+			return caidasPorDefecto;
 		}
 	}
-	public float GetVida(float unfloat){
+	public float GetVida(float vidaPorDefecto){
 		if(modoJuego == 2){
 			return vidaP1Survival;
 		}
 		else
 		{
-			return unfloat;
+			return vidaPorDefecto;
 		}
 	}
 	
